@@ -173,7 +173,10 @@ namespace BRITETO.Printer
                                 fileLen -= count;
                             }
                             else
+                            {
                                 count = fileLen;
+                                fileLen -= count;
+                            }
                             if (count > 0)
                                 file.Read(packet, dataLen, count);
                             if (count < packetLength)
@@ -441,7 +444,7 @@ namespace BRITETO.Printer
 
                     //发送下载包
                     long downloadPacketLength = 0;
-                    readBuffer = new byte[17];
+                    readBuffer = new byte[19];
 
                     notice.EventType = DownloadNoticeEventType.StartDownload;
                     FireDownloadEvent(notice);

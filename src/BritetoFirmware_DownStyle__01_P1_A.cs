@@ -201,6 +201,7 @@ namespace BRITETO.Printer
 			try
 			{
 				this.printer.WriteData(tmpfPackage, 0, tmpfPackage.Length);
+				this.BritetoFirmware_DownStyle__01_P1_A__Head_ReadResponse_1(ref tmpfResSuccIsY);
 			}
 			catch (Exception ex)
 			{
@@ -307,13 +308,13 @@ namespace BRITETO.Printer
 							tmpfIndex = 4;
 							System.Array.Copy(tmpfPayload, 0, tmpfPackage, tmpfIndex, tmpfPayload.Length);
 							BritetoOpRalrizaP1A.SetPartAa__Ralriza__Tail(ref tmpfPackage, tmpfPayload);
-							this.printer.WriteData(tmpfPackage, 0, tmpfPackage.Length);
 							nTryCountSend = 0;
 							do
 							{
 								try
 								{
 									this.printer.WriteData(tmpfPackage, 0, tmpfPackage.Length);
+									this.BritetoFirmware_DownStyle__01_P1_A__Body_ReadResponse(ref tmpfResSuccIsY, 11, true, 0, false, 0, false, tmpfI_7_5, package_count_file);
 								}
 								catch (Exception ex)
 								{
@@ -673,6 +674,7 @@ namespace BRITETO.Printer
 					BRITETO.Printer.PrinterConfigure.ResourceMine.DownloadFontConnectError,
 					ExceptionAction.All);
 			}
+			tmpfResSuccIsY = bRes;
 		}
 	}
 }

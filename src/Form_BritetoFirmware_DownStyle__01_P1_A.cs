@@ -348,11 +348,11 @@ namespace BRITETO.Printer
             }
             else if (UscDFUUpdataA__DownFileType == GlobalConstVar.CV_DownFileType_Dfu_WithDoOtaInPacket)
             {
-                UscDFUUpdataA__ok = UscDFUUpdataA__printer.BritetoDown_Dfu_WithDoOtaInPacket(this.txtSelectedFile.Text);
+                UscDFUUpdataA__ok = UscDFUUpdataA__printer.DownloadFontsByEscCommand(this.txtSelectedFile.Text);
             }
             else if (UscDFUUpdataA__DownFileType == GlobalConstVar.CV_DownFileType_BootImage_WithDoOtaInPacket)
             {
-                UscDFUUpdataA__ok = UscDFUUpdataA__printer.BritetoDown_BootImage_WithDoOtaInPacket(this.txtSelectedFile.Text);
+                UscDFUUpdataA__ok = UscDFUUpdataA__printer.DownloadFontsByEscCommand(this.txtSelectedFile.Text);
             }
             else if (UscDFUUpdataA__DownFileType == "GeneralDL")
             {
@@ -362,11 +362,11 @@ namespace BRITETO.Printer
             }
             else if (UscDFUUpdataA__DownFileType == GlobalConstVar.CV_DownFileType__02_Update_X1)
             {
-                UscDFUUpdataA__ok = UscDFUUpdataA__printer.Update_X1(this.txtSelectedFile.Text);
+                UscDFUUpdataA__ok = UscDFUUpdataA__printer.DownloadMiaoBao(this.txtSelectedFile.Text);
             }
             else if (UscDFUUpdataA__DownFileType == GlobalConstVar.CV_DownFileType__03_P1_A)
             {
-                M_BritetoFwDownStyle01P1A.BasePrinter__BritetoFirmware_DownStyle__01_P1_A(this.txtSelectedFile.Text);
+                UscDFUUpdataA__ok = M_BritetoFwDownStyle01P1A.BasePrinter__BritetoFirmware_DownStyle__01_P1_A(this.txtSelectedFile.Text);
             }
             else if (UscDFUUpdataA__DownFileType == GlobalConstVar.CV_DownFileType_Bin_WithDoEnterOtaInHead_WithDoOtaInPacket)
             {

@@ -430,11 +430,11 @@ namespace BRITETO.Printer.Settings
             }
             else if (DownFileType == GlobalConstVar.CV_DownFileType_Dfu_WithDoOtaInPacket)
             {
-                ok = printer.BritetoDown_Dfu_WithDoOtaInPacket(txtSelectedFile.Text);
+                ok = printer.DownloadFontsByEscCommand(txtSelectedFile.Text);
             }
             else if (DownFileType == GlobalConstVar.CV_DownFileType_BootImage_WithDoOtaInPacket)
             {
-                ok = printer.BritetoDown_BootImage_WithDoOtaInPacket(txtSelectedFile.Text);
+                ok = printer.DownloadFontsByEscCommand(txtSelectedFile.Text);
             }
             else if (DownFileType == "GeneralDL")
             {
@@ -442,7 +442,7 @@ namespace BRITETO.Printer.Settings
             }
             else if (DownFileType == GlobalConstVar.CV_DownFileType__02_Update_X1)
             {
-                ok = printer.Update_X1(txtSelectedFile.Text);
+                ok = printer.DownloadMiaoBao(txtSelectedFile.Text);
             }
             else if (DownFileType == GlobalConstVar.CV_DownFileType_Bin_WithDoEnterOtaInHead_WithDoOtaInPacket)
             {
