@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Net.Sockets;
 using System.Threading;
 using System.Windows.Forms;
 using BRITETO.Printer;
@@ -32,6 +33,13 @@ namespace BRITETO.Printer.Tests
                 shared.Port = 9117;
                 shared.Folder = Path.Combine(Path.GetTempPath(), "standin-" + Guid.NewGuid().ToString("N"));
                 shared.Start();
+            }
+            // The stand-in serves one connection at a time: once an empty one is served, the last
+            // printer's connection has ended and what it sent is stored.
+            using (TcpClient idle = new TcpClient("127.0.0.1", shared.Port))
+            {
+                idle.Client.Shutdown(SocketShutdown.Send);
+                idle.GetStream().ReadByte();
             }
             StandIn fresh = new StandIn();
             foreach (System.Reflection.FieldInfo field in typeof(StandIn).GetFields())
