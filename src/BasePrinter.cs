@@ -444,7 +444,7 @@ namespace BRITETO.Printer
 
                     //发送下载包
                     long downloadPacketLength = 0;
-                    readBuffer = new byte[19];
+                    readBuffer = new byte[17];
 
                     notice.EventType = DownloadNoticeEventType.StartDownload;
                     FireDownloadEvent(notice);

@@ -7,7 +7,7 @@ namespace BRITETO.Printer
     /// <summary>
     /// The frames of the MCU update: 'M' 'B', command(2), packet number(4), packet total(4),
     /// payload length(4), payload, checksum(2), the 16-bit sum of every byte before it. A reply is
-    /// the same frame with the request's command and packet number and a 1-byte status, 0 for OK;
+    /// the request's 16-byte head and its payload, with no checksum: a 1-byte status, 0 for OK;
     /// the MaxLength reply carries the printer's frame limit(2) instead.
     /// </summary>
     public class Command_MiaoBao
@@ -27,6 +27,8 @@ namespace BRITETO.Printer
         }
 
         private const int Overhead = 18;
+
+        private const int ReplyHead = 16;
 
         /// <summary>
         /// Data bytes per File_Download frame: the printer's frame limit less the overhead.
@@ -120,19 +122,17 @@ namespace BRITETO.Printer
         }
 
         /// <summary>
-        /// The payload of a frame of the expected command, or null when the magic, length,
-        /// checksum or command does not fit. command is the decoded command's name.
+        /// The payload of a reply of the expected command, or null when the magic, length or
+        /// command does not fit. command is the decoded command's name.
         /// </summary>
         private static byte[] Decode(byte[] bytes, Command expected, out string command)
         {
             command = null;
-            if (bytes.Length < Overhead || bytes[0] != 'M' || bytes[1] != 'B')
+            if (bytes.Length < ReplyHead || bytes[0] != 'M' || bytes[1] != 'B')
                 return null;
             command = ((Command)BitConverter.ToInt16(bytes, 2)).ToString();
             int length = BitConverter.ToInt32(bytes, 12);
-            if (length != bytes.Length - Overhead
-                || BitConverter.ToUInt16(bytes, bytes.Length - 2) != Sum(bytes, bytes.Length - 2)
-                || command != expected.ToString())
+            if (length != bytes.Length - ReplyHead || command != expected.ToString())
                 return null;
             byte[] payload = new byte[length];
             Array.Copy(bytes, 16, payload, 0, length);

@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using BRITETO.Printer;
 using Xunit;
 
@@ -21,19 +22,15 @@ namespace BRITETO.Printer.Tests
 
         private static byte[] Reply(byte[] request, byte status)
         {
-            byte[] reply = new byte[request.Length + 1];
+            byte[] reply = new byte[17];
             System.Array.Copy(request, reply, 12);
             reply[12] = 1;
             reply[16] = status;
-            int sum = 0;
-            for (int i = 0; i < reply.Length - 2; i++) sum += reply[i];
-            reply[reply.Length - 2] = (byte)sum;
-            reply[reply.Length - 1] = (byte)(sum >> 8);
             return reply;
         }
 
         [Fact]
-        public void DecodeRefusesABadChecksumOrAStatus()
+        public void DecodeRefusesAWrongMagicLengthCommandOrStatus()
         {
             Command_MiaoBao cmd = new Command_MiaoBao();
             string command;
@@ -41,10 +38,11 @@ namespace BRITETO.Printer.Tests
             Assert.True(cmd.Decode_File_End(reply, out command));
             Assert.Equal("File_End", command);
             Assert.False(cmd.Decode_File_Download(reply, out command));
-
-            reply[reply.Length - 2] ^= 1;
-            Assert.False(cmd.Decode_File_End(reply, out command));
             Assert.False(cmd.Decode_File_End(Reply(cmd.Create_File_End(), 1), out command));
+            Assert.False(cmd.Decode_File_End(reply.Take(16).ToArray(), out command));
+
+            reply[0] = (byte)'X';
+            Assert.False(cmd.Decode_File_End(reply, out command));
         }
     }
 }
