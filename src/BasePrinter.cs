@@ -277,6 +277,12 @@ namespace BRITETO.Printer
                                 }
                             } while (!downloadResult && checkCount++ < 3 && !CancelCommunication);
                             #endregion
+                            // A packet the printer refuses in every attempt ends the whole transfer
+                            // with a file-code error.
+                            if (!downloadResult)
+                            {
+                                throw new ExceptionData(PrinterConfigure.ResourceMine.DownloadFontAsFileCodeError, ExceptionAction.All);
+                            }
                             // Progress moves forward only for a packet the printer confirmed.
                             if (downloadResult)
                             {
@@ -295,8 +301,8 @@ namespace BRITETO.Printer
                 }
                 catch (Exception ex)
                 {
-                    // After a cancel the exception is not reported. Control falls through to the
-                    // finally block.
+                    // After a cancel the exception is not reported, and false is returned once the
+                    // finally block has run.
                     if (!CancelCommunication)
                     {
                         notice.EventType = DownloadNoticeEventType.Error;
@@ -305,6 +311,7 @@ namespace BRITETO.Printer
                         FireDownloadEvent(notice);
                         return false;
                     }
+                    return false;
                 }
                 #endregion
             }
@@ -634,6 +641,7 @@ namespace BRITETO.Printer
                         FireDownloadEvent(notice);
                         return false;
                     }
+                    return false;
                 }
                 #endregion
             }
@@ -899,6 +907,7 @@ namespace BRITETO.Printer
                         FireDownloadEvent(notice);
                         return false;
                     }
+                    return false;
                 }
                 #endregion
             }

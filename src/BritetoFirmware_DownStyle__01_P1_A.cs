@@ -206,10 +206,12 @@ namespace BRITETO.Printer
 			catch (Exception ex)
 			{
 				tmpfResSuccIsY = false;
+				this.printer.ClosePort();
 				throw ex;
 			}
 			if (!tmpfResSuccIsY)
 			{
+				this.printer.ClosePort();
 				throw new ExceptionData(BRITETO.Printer.PrinterConfigure.ResourceMine.DownloadFontConnectError, ExceptionAction.All);
 			}
 			// The file is opened here only to measure it for the totals, and is opened again for
@@ -360,6 +362,7 @@ namespace BRITETO.Printer
 					this.FireDownloadEvent(downloadNotice);
 					return false;
 				}
+				return false;
 			}
 			finally
 			{
@@ -488,13 +491,13 @@ namespace BRITETO.Printer
 				fDateTimeNow = DateTime.Now;
 				tmpfI_4 = (int)GlobalCmnVar.GetDateTimeSpanSeconds(fDateTimeBeginRead, fDateTimeNow);
 			}
-			// With a required response length, a short read fails only when fewer read calls
-			// (num2) were made than that value. Without one, any short read fails.
+			// With a required response length, a short read fails only when fewer bytes (nSize)
+			// arrived than that value. Without one, any short read fails.
 			if (tmpfResponseLen_Enabled)
 			{
 				if (num4 > 0)
 				{
-					if (num2 < tmpfResponseLen_Value)
+					if (nSize < tmpfResponseLen_Value)
 					{
 						bRes = true;
 					}
@@ -513,6 +516,7 @@ namespace BRITETO.Printer
 					BRITETO.Printer.PrinterConfigure.ResourceMine.DownloadFontConnectError,
 					ExceptionAction.All);
 			}
+			this.BritetoFirmware_DownStyle__01_P1_A__Head_ReadResponseCheck(ref tmpfResSuccIsY, Res_Buf2);
 			GlobalCmnVar.TempLog(tmpfI_4.ToString());
 		}
 

@@ -70,7 +70,7 @@ namespace BRITETO.Printer
 
         private void btnUserDefined_Click(object sender, EventArgs e)
         {
-            new FormMain_UserDefinedA(M_Printer).ShowDialog();
+            using (Form tmpfForm = new FormMain_UserDefinedA(M_Printer)) tmpfForm.ShowDialog();
         }
     }
 }

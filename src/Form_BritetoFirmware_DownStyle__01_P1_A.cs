@@ -366,7 +366,16 @@ namespace BRITETO.Printer
             }
             else if (UscDFUUpdataA__DownFileType == GlobalConstVar.CV_DownFileType__03_P1_A)
             {
-                UscDFUUpdataA__ok = M_BritetoFwDownStyle01P1A.BasePrinter__BritetoFirmware_DownStyle__01_P1_A(this.txtSelectedFile.Text);
+                // Its port opening and start command throw when the printer cannot be reached; on
+                // this thread that would end the program, so it counts as a failed download.
+                try
+                {
+                    UscDFUUpdataA__ok = M_BritetoFwDownStyle01P1A.BasePrinter__BritetoFirmware_DownStyle__01_P1_A(this.txtSelectedFile.Text);
+                }
+                catch (Exception)
+                {
+                    UscDFUUpdataA__ok = false;
+                }
             }
             else if (UscDFUUpdataA__DownFileType == GlobalConstVar.CV_DownFileType_Bin_WithDoEnterOtaInHead_WithDoOtaInPacket)
             {

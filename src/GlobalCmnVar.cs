@@ -67,6 +67,7 @@ namespace BRITETO.Printer
         {
             FrmCommands tmpfFrm = new FrmCommands(tmpfPrinter);
             tmpfFrm.ShowDialog();
+            tmpfFrm.Dispose();
         }
     }
 

@@ -25,13 +25,16 @@ namespace BRITETO.Printer.Tests
             Assert.Equal(DownloadNoticeEventType.Completed, t.Notices[t.Notices.Count - 1]);
         }
 
-        [Fact]
-        public void DfuWithoutHandshakeAnswerReportsAnError()
+        [Theory]
+        [InlineData(false, -1)]
+        [InlineData(true, 0)]
+        public void DfuWithoutHandshakeAnswerOrWithARefusedPacketReportsAnError(bool handshake, int refusedPacket)
         {
             TestPrinter t = new TestPrinter();
-            t.StandIn.AnswerDfuHandshake = false;
+            t.StandIn.AnswerDfuHandshake = handshake;
+            t.StandIn.RefusePacket = refusedPacket;
 
-            Assert.False(t.Printer.DFUUpdata(TestPrinter.MakeFile(100)));
+            Assert.False(t.Printer.DFUUpdata(TestPrinter.MakeFile(5000)));
             Assert.Contains(DownloadNoticeEventType.Error, t.Notices);
             Assert.DoesNotContain(DownloadNoticeEventType.CompleteOnePacket, t.Notices);
         }
