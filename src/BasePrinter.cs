@@ -183,7 +183,7 @@ namespace BRITETO.Printer
                             {
                                 // The unused data area is zeroed so that bytes left over from the
                                 // previous, fuller packet are not sent.
-                                for (int m = count; m < packetLength; m++) packet[m + dataLen] = (byte)0x00;
+                                for (int m = count; m < packetLength; m++) packet[m + dataLen] = 0x00;
                             }
                             #endregion
 
@@ -306,7 +306,7 @@ namespace BRITETO.Printer
                     if (!CancelCommunication)
                     {
                         notice.EventType = DownloadNoticeEventType.Error;
-                        notice.ErrorMessage = ex is ExceptionData ? ((ExceptionData)ex).Message : ex.Message;
+                        notice.ErrorMessage = ex.Message;
                         notice.OccuredException = ex;
                         FireDownloadEvent(notice);
                         return false;
@@ -636,7 +636,7 @@ namespace BRITETO.Printer
                     if (!CancelCommunication)
                     {
                         notice.EventType = DownloadNoticeEventType.Error;
-                        notice.ErrorMessage = ex is ExceptionData ? ((ExceptionData)ex).Message : ex.Message;
+                        notice.ErrorMessage = ex.Message;
                         notice.OccuredException = ex;
                         FireDownloadEvent(notice);
                         return false;
@@ -806,19 +806,19 @@ namespace BRITETO.Printer
                             if (isNewEscCommand)
                             {
                                 //ESC指令下载字库
-                                ByteArrayUtility.Int32ToByteArray((int)(i * packetLength), packet, 17);//address
-                                ByteArrayUtility.Int32ToByteArray((int)count, packet, 21);//length of data
-                                UInt32 verifyPacket = CheckSumPackage(packet, (UInt32)29, (UInt32)(count));
-                                ByteArrayUtility.Int32ToByteArray((Int64)verifyPacket, packet, 25);
+                                ByteArrayUtility.Int32ToByteArray(i * packetLength, packet, 17);//address
+                                ByteArrayUtility.Int32ToByteArray(count, packet, 21);//length of data
+                                UInt32 verifyPacket = CheckSumPackage(packet, dataLen, (UInt32)count);
+                                ByteArrayUtility.Int32ToByteArray(verifyPacket, packet, 25);
                             }
                             else
                             {
                                 // The older format puts the same three fields at offsets 7, 11 and
                                 // 15 of the 19-byte header.
-                                ByteArrayUtility.Int32ToByteArray((int)(i * packetLength), packet, 7);//address
-                                ByteArrayUtility.Int32ToByteArray((int)count, packet, 11);//length
-                                UInt32 verifyPacket = CheckSumPackage(packet, (UInt32)19, (UInt32)(count));
-                                ByteArrayUtility.Int32ToByteArray((Int64)verifyPacket, packet, 15);
+                                ByteArrayUtility.Int32ToByteArray(i * packetLength, packet, 7);//address
+                                ByteArrayUtility.Int32ToByteArray(count, packet, 11);//length
+                                UInt32 verifyPacket = CheckSumPackage(packet, dataLen, (UInt32)count);
+                                ByteArrayUtility.Int32ToByteArray(verifyPacket, packet, 15);
                             }
 
                             #region 下载字库包
@@ -902,7 +902,7 @@ namespace BRITETO.Printer
                     if (!CancelCommunication)
                     {
                         notice.EventType = DownloadNoticeEventType.Error;
-                        notice.ErrorMessage = ex is ExceptionData ? ((ExceptionData)ex).Message : ex.Message;
+                        notice.ErrorMessage = ex.Message;
                         notice.OccuredException = ex;
                         FireDownloadEvent(notice);
                         return false;
