@@ -101,8 +101,8 @@ namespace BRITETO.Printer
                 }
                 try
                 {
-                    byte[] Res_Buf2 = new byte[512];
-                    ReadData(ref Res_Buf2, 0, Res_Buf2.Length);
+                    byte[] responseBuffer = new byte[512];
+                    ReadData(ref responseBuffer, 0, responseBuffer.Length);
                 }
                 catch
                 {

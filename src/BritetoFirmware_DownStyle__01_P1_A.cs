@@ -110,8 +110,8 @@ namespace BRITETO.Printer
 				}
 				try
 				{
-					byte[] Res_Buf2 = new byte[512];
-					this.printer.ReadData(ref Res_Buf2, 0, Res_Buf2.Length);
+					byte[] responseBuffer = new byte[512];
+					this.printer.ReadData(ref responseBuffer, 0, responseBuffer.Length);
 				}
 				catch
 				{
@@ -156,13 +156,10 @@ namespace BRITETO.Printer
 		public bool BasePrinter__BritetoFirmware_DownStyle__01_P1_A(string tmpf_fileName)
 		{
 			DownloadNoticeEventArgs downloadNotice = new DownloadNoticeEventArgs();
-			int i = 0;
+			int count = 0;
 			int nTryCountSend = 0;
 			byte[] tmpfPackage = null;
-			int tmpfIndex = 0;
 			byte[] tmpfPayload = null;
-			int tmpfI_7 = 0;
-			int tmpfLen_7 = 0;
 			bool tmpfResSuccIsY = false;
 			if (string.IsNullOrEmpty(tmpf_fileName) || !System.IO.File.Exists(tmpf_fileName))
 			{
@@ -187,14 +184,11 @@ namespace BRITETO.Printer
 			// The start payload is the Ba prefix plus 5 + 9 further bytes.
 			tmpfPayload = new byte[BritetoOpRalrizaP1A.GetPartBaPrefLenOf__Ralriza() + 5 + 9];
 			BritetoOpRalrizaP1A.GetPartBa__Ralriza__MM_FILE_SET_LOAD_START(ref tmpfPayload);
-			tmpfI_7 = BritetoOpRalrizaP1A.GetPartAaPrefLen__Ralriza();
-			tmpfLen_7 = tmpfI_7 + tmpfPayload.Length;
-			tmpfPackage = new byte[ tmpfLen_7];
+			tmpfPackage = new byte[BritetoOpRalrizaP1A.GetPartAaPrefLen__Ralriza() + tmpfPayload.Length];
 			BritetoOpRalrizaP1A.SetPartAa__Ralriza__Head(ref tmpfPackage, tmpfPayload);
 			// The payload is copied in from byte 4 onward. The head is set before this copy and
 			// the tail after it.
-			tmpfIndex = 4;
-			System.Array.Copy(tmpfPayload, 0, tmpfPackage, tmpfIndex, tmpfPayload.Length);
+			System.Array.Copy(tmpfPayload, 0, tmpfPackage, 4, tmpfPayload.Length);
 			BritetoOpRalrizaP1A.SetPartAa__Ralriza__Tail(ref tmpfPackage, tmpfPayload);
 			nTryCountSend = 0;
 			tmpfResSuccIsY = false;
@@ -260,8 +254,8 @@ namespace BRITETO.Printer
 						downloadNotice.EventType = DownloadNoticeEventType.Downloading;
 						// Only the part after the last backslash is shown. A backslash at index 0
 						// keeps the whole path.
-						int tmpfI_13 = tmpf_fileName.LastIndexOf(@"\");
-						downloadNotice.CurrentFileName = tmpfI_13 > 0 ? tmpf_fileName.Substring(tmpfI_13 + 1) : tmpf_fileName;
+						int pos = tmpf_fileName.LastIndexOf(@"\");
+						downloadNotice.CurrentFileName = pos > 0 ? tmpf_fileName.Substring(pos + 1) : tmpf_fileName;
 						downloadNotice.CurrentFileItemNo = 1;
 						downloadNotice.CurrentFileSize = t_fileStream.Length;
 						downloadNotice.CurrentFilePackageCount = package_count_file;
@@ -271,9 +265,9 @@ namespace BRITETO.Printer
 						// The length is cast to int, so the packet split assumes a file under 2
 						// GB.
 						int fileLengthCurrent = (int)t_fileStream.Length;
-						i = 0;
+						count = 0;
 						currentDownloadSize = 0;
-						for (int tmpfI_7_5 = 0; tmpfI_7_5 < package_count_file; tmpfI_7_5++)
+						for (int packageNo = 0; packageNo < package_count_file; packageNo++)
 						{
 							if (CancelCommunication)
 							{
@@ -283,32 +277,29 @@ namespace BRITETO.Printer
 							// remainder.
 							if (fileLengthCurrent > max_package_length)
 							{
-								i = max_package_length;
-								fileLengthCurrent -= i;
+								count = max_package_length;
+								fileLengthCurrent -= count;
 							}
 							else
 							{
-								i = fileLengthCurrent;
+								count = fileLengthCurrent;
 							}
-							if (i <= 0)
+							if (count <= 0)
 							{
 								break;
 							}
-							byte[] bytes_tmpack = new byte[i];
-							if (i > 0)
+							byte[] bytes_tmpack = new byte[count];
+							if (count > 0)
 							{
-								t_fileStream.Read(bytes_tmpack, 0, i);
+								t_fileStream.Read(bytes_tmpack, 0, count);
 							}
 							// The data payload is the Ba prefix plus 4 bytes plus the chunk. The
 							// zero-based packet number is passed along.
-							tmpfPayload = new byte[BritetoOpRalrizaP1A.GetPartBaPrefLenOf__Ralriza() + (4 + i)];
-							BritetoOpRalrizaP1A.GetPartBa__Ralriza__MM_FILE_SET_LOAD_DATA(ref tmpfPayload, bytes_tmpack, 0, bytes_tmpack.Length, tmpfI_7_5);
-							tmpfI_7 = BritetoOpRalrizaP1A.GetPartAaPrefLen__Ralriza();
-							tmpfLen_7 = tmpfI_7 + tmpfPayload.Length;
-							tmpfPackage = new byte[tmpfLen_7];
+							tmpfPayload = new byte[BritetoOpRalrizaP1A.GetPartBaPrefLenOf__Ralriza() + (4 + count)];
+							BritetoOpRalrizaP1A.GetPartBa__Ralriza__MM_FILE_SET_LOAD_DATA(ref tmpfPayload, bytes_tmpack, 0, bytes_tmpack.Length, packageNo);
+							tmpfPackage = new byte[BritetoOpRalrizaP1A.GetPartAaPrefLen__Ralriza() + tmpfPayload.Length];
 							BritetoOpRalrizaP1A.SetPartAa__Ralriza__Head(ref tmpfPackage, tmpfPayload);
-							tmpfIndex = 4;
-							System.Array.Copy(tmpfPayload, 0, tmpfPackage, tmpfIndex, tmpfPayload.Length);
+							System.Array.Copy(tmpfPayload, 0, tmpfPackage, 4, tmpfPayload.Length);
 							BritetoOpRalrizaP1A.SetPartAa__Ralriza__Tail(ref tmpfPackage, tmpfPayload);
 							nTryCountSend = 0;
 							do
@@ -316,7 +307,7 @@ namespace BRITETO.Printer
 								try
 								{
 									this.printer.WriteData(tmpfPackage, 0, tmpfPackage.Length);
-									this.BritetoFirmware_DownStyle__01_P1_A__Body_ReadResponse(ref tmpfResSuccIsY, 11, true, 0, false, 0, false, tmpfI_7_5, package_count_file);
+									this.BritetoFirmware_DownStyle__01_P1_A__Body_ReadResponse(ref tmpfResSuccIsY, 11, true, 0, false, 0, false, packageNo, package_count_file);
 								}
 								catch (Exception ex)
 								{
@@ -331,12 +322,12 @@ namespace BRITETO.Printer
 								throw new ExceptionData(BRITETO.Printer.PrinterConfigure.ResourceMine.DownloadFontConnectError, ExceptionAction.All);
 							}
 
-							currentDownloadSize += i;
-							total_download_size += i;
+							currentDownloadSize += count;
+							total_download_size += count;
 							downloadNotice.EventType = DownloadNoticeEventType.CompleteOnePacket;
 							// Packet numbers in the events are zero-based, while
 							// TotalDownloadedPackageCount counts from one.
-							downloadNotice.CurrentFilePackageNo = tmpfI_7_5;
+							downloadNotice.CurrentFilePackageNo = packageNo;
 							downloadNotice.CurrentDownloadSize = currentDownloadSize;
 							downloadNotice.TotalDownloadedSize = total_download_size;
 							downloadNotice.TotalDownloadedPackageCount += 1;
@@ -356,8 +347,7 @@ namespace BRITETO.Printer
 				if (!CancelCommunication)
 				{
 					downloadNotice.EventType = DownloadNoticeEventType.Error;
-					downloadNotice.ErrorMessage = exception is ExceptionData ?
-						((ExceptionData)exception).Message : exception.Message;
+					downloadNotice.ErrorMessage = exception.Message;
 					downloadNotice.OccuredException = exception;
 					this.FireDownloadEvent(downloadNotice);
 					return false;
@@ -416,19 +406,18 @@ namespace BRITETO.Printer
 			int tmpfResponseLenMax_Value, bool tmpfResponseLenMax_Enabled, 
 			int tmpfReadTimeTick1_Value, bool tmpfReadTimTick1_Enabled)
 		{
-			byte[] Res_Buf2 = null;
+			byte[] responseBuffer = null;
 			int nRes_Buf = 0;
-			int n;
-			int num2;
+			int len;
 			int nSize;
-			int num4;
-			int tmpfI_3 = 0;
+			int length;
+			int missCount = 0;
 			bool bRes = false;
 			int waitTimeout = 1000;
 			int now = Environment.TickCount;
 			DateTime fDateTimeBeginRead = DateTime.Now;
 			DateTime fDateTimeNow = DateTime.Now;
-			int tmpfI_4 = 0;
+			int readSeconds = 0;
 			tmpfResSuccIsY = false;
 			nRes_Buf = 0x400;
 			if (tmpfResponseLen_Enabled)
@@ -440,14 +429,13 @@ namespace BRITETO.Printer
 				nRes_Buf = tmpfResponseLenMax_Value;
 			}
 
-			Res_Buf2 = new byte[nRes_Buf];
-			GlobalCmnVar.ZeroBytesMemory(ref Res_Buf2);
+			responseBuffer = new byte[nRes_Buf];
+			GlobalCmnVar.ZeroBytesMemory(ref responseBuffer);
 
-			n = 0;
-			num2 = 0;
+			len = 0;
 			nSize = 0;
-			num4 = Res_Buf2.Length;
-			tmpfI_3 = 0;
+			length = responseBuffer.Length;
+			missCount = 0;
 			// The default wait is 3000 ms unless a read time is given. It is measured from 'now'
 			// with GetTickDiff.
 			waitTimeout = 3000;
@@ -460,42 +448,41 @@ namespace BRITETO.Printer
 			{
 				try
 				{
-					n = 0;
-					n += this.printer.ReadData(ref Res_Buf2, nSize, num4);
-					nSize += n;
-					num4 -= n;
-					num2++;
+					len = 0;
+					len += this.printer.ReadData(ref responseBuffer, nSize, length);
+					nSize += len;
+					length -= len;
 				}
 				catch (TimeoutException)
 				{
 				}
-				if (num4 > 0)
+				if (length > 0)
 				{
 					// Backoff grows with each pass: 30 ms, 60 ms, 90 ms and so on, while bytes are
 					// still missing.
-					System.Threading.Thread.Sleep((tmpfI_3 = tmpfI_3 + 1) * 0x1e);	//if we got a timeout waiting for data, then we sleep a bit
+					System.Threading.Thread.Sleep((++missCount) * 0x1e);	//if we got a timeout waiting for data, then we sleep a bit
 				}
 
 				if (CancelCommunication) {
 					break;
 				}
-				if (!(num4 > 0))
+				if (!(length > 0))
 				{
 					break;
 				}
-				GlobalCmnVar.TempLog(tmpfI_3.ToString());
+				GlobalCmnVar.TempLog(missCount.ToString());
 				if (!(GlobalCmnVar.GetTickDiff(now, Environment.TickCount) < waitTimeout))
 				{
 					break;
 				}
 				fDateTimeNow = DateTime.Now;
-				tmpfI_4 = (int)GlobalCmnVar.GetDateTimeSpanSeconds(fDateTimeBeginRead, fDateTimeNow);
+				readSeconds = (int)GlobalCmnVar.GetDateTimeSpanSeconds(fDateTimeBeginRead, fDateTimeNow);
 			}
 			// With a required response length, a short read fails only when fewer bytes (nSize)
 			// arrived than that value. Without one, any short read fails.
 			if (tmpfResponseLen_Enabled)
 			{
-				if (num4 > 0)
+				if (length > 0)
 				{
 					if (nSize < tmpfResponseLen_Value)
 					{
@@ -505,7 +492,7 @@ namespace BRITETO.Printer
 			}
 			else
 			{
-				if (num4 > 0)
+				if (length > 0)
 				{
 					bRes = true;
 				}
@@ -516,16 +503,13 @@ namespace BRITETO.Printer
 					BRITETO.Printer.PrinterConfigure.ResourceMine.DownloadFontConnectError,
 					ExceptionAction.All);
 			}
-			this.BritetoFirmware_DownStyle__01_P1_A__Head_ReadResponseCheck(ref tmpfResSuccIsY, Res_Buf2);
-			GlobalCmnVar.TempLog(tmpfI_4.ToString());
+			this.BritetoFirmware_DownStyle__01_P1_A__Head_ReadResponseCheck(ref tmpfResSuccIsY, responseBuffer);
+			GlobalCmnVar.TempLog(readSeconds.ToString());
 		}
 
 		private void BritetoFirmware_DownStyle__01_P1_A__Head_ReadResponseCheck(ref bool tmpfResSuccIsY, byte[] tmpf_response_bytes)
 		{
-			tmpfResSuccIsY = false;
-
 			tmpfResSuccIsY = true;
-			return;
 		}
 
 
@@ -536,7 +520,7 @@ namespace BRITETO.Printer
 		private void BritetoFirmware_DownStyle__01_P1_A__Body_ReadResponse_1(ref bool tmpfResSuccIsY)
 		{
 			tmpfResSuccIsY = false;
-			System.Threading.Thread.Sleep(500 + 500);
+			System.Threading.Thread.Sleep(1000);
 			this.ReadOldData();
 			System.Threading.Thread.Sleep(150);
 			this.ReadOldData();
@@ -556,24 +540,24 @@ namespace BRITETO.Printer
 			int tmpfReadTimeSeconds1_Value, bool tmpfReadTimeSeconds1_Enabled, 
 			int tmpfPackageNo, int tmpfPackageCount)
 		{
-			byte[] Res_Buf2 = null;
+			byte[] responseBuffer = null;
 			bool bRes = false;
-			int n;
+			int len;
 			int nSize;
-			int num4;
-			int tmpfI_3 = 0;
-			uint tmpfCrc;	// Checksum;
-			ushort tmpfUshort_3;	// PayloadLength;
+			int length;
+			int missCount = 0;
+			uint checksum;
+			ushort payloadLength;
 			byte[] data;
 			tmpfResSuccIsY = false;
 
-			Res_Buf2 = new byte[11];
-			GlobalCmnVar.ZeroBytesMemory(ref Res_Buf2);
+			responseBuffer = new byte[11];
+			GlobalCmnVar.ZeroBytesMemory(ref responseBuffer);
 
-			n = 0;
+			len = 0;
 			nSize = 0;
-			num4 = Res_Buf2.Length;
-			tmpfI_3 = 0;
+			length = responseBuffer.Length;
+			missCount = 0;
 			// The last packet gets an extra 500 ms. It is then polled up to 30 times 500 ms, about
 			// 15 s, for the printer to finish.
 			if (tmpfPackageNo == tmpfPackageCount - 1)
@@ -588,12 +572,12 @@ namespace BRITETO.Printer
 					PublicFunction.delay(500);
 					try
 					{
-						n = 0;
-						n += this.printer.ReadData(ref Res_Buf2, nSize, num4);
-						nSize += n;
-						num4 -= n;
+						len = 0;
+						len += this.printer.ReadData(ref responseBuffer, nSize, length);
+						nSize += len;
+						length -= len;
 
-						if (num4 == 0)
+						if (length == 0)
 						{
 							break;
 						}
@@ -611,68 +595,68 @@ namespace BRITETO.Printer
 				{
 					try
 					{
-						n = 0;
-						n += this.printer.ReadData(ref Res_Buf2, nSize, num4);
-						nSize += n;
-						num4 -= n;
+						len = 0;
+						len += this.printer.ReadData(ref responseBuffer, nSize, length);
+						nSize += len;
+						length -= len;
 					}
 					catch (TimeoutException)
 					{
 					}
-					if (num4 > 0)
+					if (length > 0)
 					{
-						System.Threading.Thread.Sleep((tmpfI_3 = tmpfI_3 + 1) * 0x1e);
+						System.Threading.Thread.Sleep((++missCount) * 0x1e);
 					}
 				}
-				while (num4 > 0 && tmpfI_3 < 5 && !CancelCommunication);
+				while (length > 0 && missCount < 5 && !CancelCommunication);
 			}
 
 			bRes = true;
-			if (!(Res_Buf2[0] == 2))
+			if (!(responseBuffer[0] == 2))
 			{
 				bRes = false;
 			}
 
-			if (!(Res_Buf2[1] == 2))
+			if (!(responseBuffer[1] == 2))
 			{
 				bRes = false;
 			}
 
-			if (!(Res_Buf2[2] == tmpfPackageNo + 1))
+			if (!(responseBuffer[2] == tmpfPackageNo + 1))
 			{
 				bRes = false;
 			}
 
-			if (!(Res_Buf2[10] == 3))
+			if (!(responseBuffer[10] == 3))
 			{
 				bRes = false;
 			}
 			// BitConverter uses the machine's byte order, which is little-endian on Windows x86
 			// and x64.
-			tmpfUshort_3 = BitConverter.ToUInt16(Res_Buf2, 3);
-			if (!(tmpfUshort_3 == 1))
+			payloadLength = BitConverter.ToUInt16(responseBuffer, 3);
+			if (!(payloadLength == 1))
 			{
 				bRes = false;
 			}
 
 			data = new byte[1];
-			data[0] = Res_Buf2[5];
+			data[0] = responseBuffer[5];
 
 			// The CRC starts from CmdCrcA.CmdCrcCrc32 and covers only the one status byte.
-			tmpfCrc = CmdCrcA.CmdCrcCrc32;
+			checksum = CmdCrcA.CmdCrcCrc32;
 
-			tmpfCrc = BasePrinter.crc32_GDL(tmpfCrc, data, (uint)data.Length);
-			if (!(tmpfCrc == BitConverter.ToUInt32(Res_Buf2, 6)))
+			checksum = BasePrinter.crc32_GDL(checksum, data, (uint)data.Length);
+			if (!(checksum == BitConverter.ToUInt32(responseBuffer, 6)))
 			{
 				bRes = false;
 			}
 
-			if (Res_Buf2[5] != 0)
+			if (responseBuffer[5] != 0)
 			{
 				bRes = false;
 			}
 			// Only an incomplete reply throws here.
-			if (num4 > 0)
+			if (length > 0)
 			{
 				throw new ExceptionData(
 					BRITETO.Printer.PrinterConfigure.ResourceMine.DownloadFontConnectError,
