@@ -62,7 +62,6 @@ namespace BRITETO.Printer
             Init1();
             InitLanguage();
 
-            this.UscDFUUpdataA__uscDFUUpdata();
             // This must run before any download or model check, because it creates the GDS object
             // that CheckBritetoMachineCode queries.
             this.UscDFUUpdataA__SetPrinter(tmpf_printer);
@@ -101,11 +100,6 @@ namespace BRITETO.Printer
         #endregion Form_BritetoFirmware_DownStyle__01_P1_A
 
         #region UscDFUUpdataA方法,事件
-        // 升级
-        public void UscDFUUpdataA__uscDFUUpdata()
-        {
-        }
-
         public void UscDFUUpdataA__SetPrinter(BasePrinter p)
         {
             // 设置打印机
@@ -152,8 +146,6 @@ namespace BRITETO.Printer
             string tmpfBritetoMachineCode_InFile = "";
             string tmpfBritetoMachineCode_InBriteto = "";
 
-            bool tmpfIsMatch_BritetoMachineCode = true;
-            bool tmpfIsMatch = true;
 
 
             if (GlobalCmnVar.ContainsBritetoName(this.UscDFUUpdataA__printer.ModelName, GlobalConst.FTN_BritetoFirmwareUpt_File_ToOpen__01_IsY))
@@ -179,7 +171,6 @@ namespace BRITETO.Printer
                             tmpfBritetoMachineCode_InFile = GlobalCmnVar.BytesToStr_ByAscii(tmpfBytes, tmpfBritetoMachineCode_Pos, tmpfBritetoMachineCode_Len);
                         }
                     }
-                    tmpfFunObjFileStream.Close();
                 }
             }
 
@@ -193,15 +184,11 @@ namespace BRITETO.Printer
             // file, which returns false in the branch above.
             if (GlobalCmnVar.ContainsBritetoName(this.UscDFUUpdataA__printer.ModelName, GlobalConst.FTN_BritetoFirmwareUpt_BritetoMachineCode_Check__01_IsY))
             {
-                tmpfIsMatch_BritetoMachineCode = false;
-                tmpfIsMatch = false;
                 tmpfVal = false;
                 if ((!string.IsNullOrEmpty(tmpfBritetoMachineCode_InBriteto)) && (!string.IsNullOrEmpty(tmpfBritetoMachineCode_InFile)))
                 {
                     if (tmpfBritetoMachineCode_InBriteto == tmpfBritetoMachineCode_InFile)
                     {
-                        tmpfIsMatch_BritetoMachineCode = true;
-                        tmpfIsMatch = true;
                         tmpfVal = true;
                     }
                 }
@@ -257,7 +244,7 @@ namespace BRITETO.Printer
                             // 9*256 = 2500.
                             int targetLength = buffFileCharactor[4] + buffFileCharactor[5] * 256 + buffFileCharactor[6] * 256 * 256 + buffFileCharactor[7] * 256 * 256 * 256;
                             //当文件过大时则分包发送
-                            UscDFUUpdataA__PackageCount += (int)(targetLength % 1024 == 0 ? targetLength / 1024 : targetLength / 1024 + 1);
+                            UscDFUUpdataA__PackageCount += targetLength % 1024 == 0 ? targetLength / 1024 : targetLength / 1024 + 1;
                             UscDFUUpdataA__sFI += targetLength.ToString() + ",";
                             UscDFUUpdataA__sFI += System.Text.Encoding.Default.GetString(buffFileCharactor, 44, 32).Replace('\0'.ToString(), "") + ",";
                             UscDFUUpdataA__sFI += buffFileCharactor[8].ToString()+"|";
@@ -311,14 +298,10 @@ namespace BRITETO.Printer
             this.btnCancel.Visible = true;
 
             UscDFUUpdataA__ok = false;
-            //perofrm download
-            try
-            {
-                UscDFUUpdataA__downloadThread = new Thread(UscDFUUpdataA__DownloadFonts);
-                UscDFUUpdataA__downloadThread.IsBackground = true;
-                UscDFUUpdataA__downloadThread.Start();
-            }
-            finally { }
+            //perform download
+            UscDFUUpdataA__downloadThread = new Thread(UscDFUUpdataA__DownloadFonts);
+            UscDFUUpdataA__downloadThread.IsBackground = true;
+            UscDFUUpdataA__downloadThread.Start();
         }
 
         /// <summary>

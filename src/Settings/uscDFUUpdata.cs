@@ -317,7 +317,7 @@ namespace BRITETO.Printer.Settings
                             ReadInc += 76;
 
                             //--start--获取文件名
-                            sFI += System.Text.Encoding.Default.GetString(Head, (12), (32)).Replace('\0'.ToString(), "") + ",";
+                            sFI += System.Text.Encoding.Default.GetString(Head, 12, 32).Replace('\0'.ToString(), "") + ",";
                             //--end操作
 
                             //--start--计算文件长度
@@ -334,15 +334,15 @@ namespace BRITETO.Printer.Settings
                             //--end操作
 
                             //--start--获取名称
-                            sFI += System.Text.Encoding.Default.GetString(Head, (44), (32)).Replace('\0'.ToString(), "") + ",";
+                            sFI += System.Text.Encoding.Default.GetString(Head, 44, 32).Replace('\0'.ToString(), "") + ",";
                             //--end操作
 
                             //--start--0-下载前备份   1-下载完成后重启
-                            sFI += ((byte)Head[8]).ToString() + "|";
+                            sFI += Head[8].ToString() + "|";
                             //--end操作
 
                             tmpfs.Seek(len, SeekOrigin.Current);
-                            ReadInc += (long)len;
+                            ReadInc += len;
                         }
                         while (ReadInc < Flen - 1);
 
@@ -371,7 +371,7 @@ namespace BRITETO.Printer.Settings
             }
 
             isBritetoMachineCodeOk = CheckBritetoMachineCode(
-                (txtSelectedFile.Text),
+                txtSelectedFile.Text,
                 ref tmpLDownClickTip);
             // A mismatch only asks the user, and answering yes continues the transfer.
             if (isBritetoMachineCodeOk == false)
@@ -392,16 +392,10 @@ namespace BRITETO.Printer.Settings
 
             ok = false;
             //开始下载
-            try
-            {
-                downloadThread = new Thread(new ThreadStart(DownloadFonts));
-                // A background thread does not keep the process alive on exit.
-                downloadThread.IsBackground = true;
-                downloadThread.Start();
-            }
-            finally
-            {
-            }
+            downloadThread = new Thread(new ThreadStart(DownloadFonts));
+            // A background thread does not keep the process alive on exit.
+            downloadThread.IsBackground = true;
+            downloadThread.Start();
         }
         /// <summary>
         /// 下载文件
