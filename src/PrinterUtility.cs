@@ -19,28 +19,28 @@ namespace BRITETO.Printer
 			}
 			string[] supportPrinterList = Standard.SupportPrinterList;
 			List<string> list = new List<string>();
-			foreach (string str in supportPrinterList)
+			foreach (string model in supportPrinterList)
 			{
-				list.Add(str);
+				list.Add(model);
 			}
 			if (GlobalUtilityVar.GIsDebug)
 			{
-				string str3;
+				string line;
 				// The extra list is read only in debug mode and only if the file exists. If the
 				// file is missing, the result is a copy of the standard list.
 				if (System.IO.File.Exists(@"C:\xx20190807083000\briteto20190807083000_txt"))
 				{
 					using (System.IO.StreamReader reader = new System.IO.StreamReader(@"C:\xx20190807083000\briteto20190807083000_txt"))
 					{
-						while ((str3 = reader.ReadLine()) != null)
+						while ((line = reader.ReadLine()) != null)
 						{
 							// A line whose first character is ';' is skipped. Empty lines and
 							// lines with a ';' further along are still added as model names.
-							if (str3.IndexOf(";") == 0)
+							if (line.IndexOf(";") == 0)
 							{
 								continue;
 							}
-							list.Add(str3);
+							list.Add(line);
 							// The array is rebuilt after every added line, so it always matches
 							// the list when the loop ends.
 							supportPrinterList = new string[list.Count];
@@ -68,9 +68,9 @@ namespace BRITETO.Printer
 		{
 			obj.Items.Clear();
 			string[] supportPrinterList = GetSupportPrinterList();
-			foreach (string str in supportPrinterList)
+			foreach (string model in supportPrinterList)
 			{
-				obj.Items.Add(str);
+				obj.Items.Add(model);
 			}
 		}
 
